@@ -188,13 +188,14 @@ namespace CysaTo.QuestModule
         }
 
         /// <summary>
-        /// Removes the quest from the active list before setting the completed status and raising
-        /// the event.
+        /// Removes the quest from the active list, sets the completed status and releases its
+        /// objectives before raising the event.
         /// </summary>
         private void OnQuestCompleted(TrackedQuest completedQuest)
         {
             activeQuests.Remove(knownQuests[completedQuest.Quest.Id]);
             knownQuests[completedQuest.Quest.Id].Status = completedQuestStatus;
+            completedQuest.UnsuscribeFromQuestObjectives(this);
 
             OnQuestCompletedEvent.Invoke(completedQuest);
         }
@@ -205,11 +206,24 @@ namespace CysaTo.QuestModule
         /// </summary>
         public void IncreaseQuestObjective(ScriptableQuestObjective objective)
         {
-            foreach (var quest in activeQuests)
+            // A copy is walked, since a completed quest leaves activeQuests.
+            foreach (var quest in new List<TrackedQuest>(activeQuests))
             {
                 if (quest.ContainsObjective(objective))
                 {
+                    QuestStage stage = quest.CurrentQuestStage;
                     quest.IncreaseQuestObjective(objective);
+                    onObjectiveIncreased.Invoke(quest, objective);
+                    // On a new stage the finished stage's objectives are released and the new
+                    // ones held.
+                    if (quest.CurrentQuestStage != stage)
+                    {
+                        foreach (var stageObjective in stage.QuestObjectives)
+                        {
+                            stageObjective.RemoveQuestHolder(this);
+                        }
+                        quest.SuscribeToQuestObjectives(this);
+                    }
                 }
             }
         }

@@ -74,7 +74,7 @@ namespace CysaTo.QuestModule
 
         public void CompleteQuest()
         {
-            
+            onQuestCompleted?.Invoke(this);
         }
 
         /// <summary>
@@ -92,11 +92,13 @@ namespace CysaTo.QuestModule
             currentQuestStage = quest.QuestStages[currentQuestStageIndex];
             // Objective count restarts per stage.
             completedObjectives = 0;
+            activeObjectives.Clear();
             for (var i = 0; i < currentQuestStage.QuestObjectives.Count; i++)
             {
                 TrackedQuestObjective objective = new TrackedQuestObjective(currentQuestStage.QuestObjectives[i]);
-                // New tracked objectives are appended to the existing list and no completion or
-                // change callbacks are attached here.
+                // The stage's tracked objectives replace the previous ones and report their
+                // completion to this quest.
+                objective.OnTrackedQuestObjectiveCompleted += OnTrackedQuestObjectiveCompleted;
                 activeObjectives.Add(objective);
             }
             
@@ -117,7 +119,8 @@ namespace CysaTo.QuestModule
 
         public void IncreaseQuestObjective(ScriptableQuestObjective questObjective)
         {
-            foreach (var objective in activeObjectives)
+            // A copy is walked, since completing the stage replaces the tracked objectives.
+            foreach (var objective in new List<TrackedQuestObjective>(activeObjectives))
             {
                 if (objective.QuestObjective == questObjective)
                 {

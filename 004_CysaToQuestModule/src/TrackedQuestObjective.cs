@@ -59,9 +59,8 @@ namespace CysaTo.QuestModule
         public void AddAccomplishedObjectivesAmount()
         {
             accomplishedObjectivesAmount++;
-            // Throws if no change callback is attached, since the delegate is invoked without a
-            // null check.
-            onTrackedQuestObjectiveChanged();
+            // The change callback is optional; nothing in the quest module attaches one.
+            onTrackedQuestObjectiveChanged?.Invoke();
             // Fires completion on every increase at or past the target, e.g. at 3 and again at 4
             // when the target is 3.
             if (accomplishedObjectivesAmount >= questObjective.ObjectivesAmount)
@@ -74,7 +73,7 @@ namespace CysaTo.QuestModule
         {
             // No lower bound; the amount can drop below zero.
             accomplishedObjectivesAmount--;
-            onTrackedQuestObjectiveChanged();
+            onTrackedQuestObjectiveChanged?.Invoke();
         }
     }
 }
