@@ -13,10 +13,9 @@ public class SwitchingPlatform : MonoBehaviour
     [SerializeField] Material activePlatform;
     [SerializeField] Material deactivePlatform;
     /// <summary>
-    /// Starts false even though the platform begins shown; the first Activate would move it down by
-    /// hideDeep.
+    /// Starts true, as the platform begins shown; Awake hides it when deactivateOnStart is set.
     /// </summary>
-    bool activated;
+    bool activated = true;
 
     BoxCollider2D boxCollider2D;
     MeshRenderer meshRenderer;
