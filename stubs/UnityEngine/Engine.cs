@@ -32,7 +32,7 @@ namespace UnityEngine
         public static int GetInt(string key, int defaultValue) => ints.TryGetValue(key, out int value) ? value : defaultValue;
     }
 
-    public enum RigidbodyType2D { Dynamic, Kinematic, Static }
+    public enum RigidbodyType2D { Dynamic, Static }
 
     [Flags]
     public enum RigidbodyConstraints2D { FreezeAll = 7 }
