@@ -135,13 +135,9 @@ namespace UnityEngine
             clone.SetActive(source.activeSelf);
             map[source] = clone;
             map[source.transform] = clone.transform;
+            // Components are added in the source's order, so a required one is already there.
             foreach (Component component in source.components.Skip(1))
-            {
-                var copy = (Component)System.Activator.CreateInstance(component.GetType(), true);
-                copy.gameObject = clone;
-                clone.components.Add(copy);
-                map[component] = copy;
-            }
+                map[component] = clone.AddComponent(component.GetType());
             foreach (Transform child in source.transform)
                 CloneHierarchy(child.gameObject, map).transform.parent = clone.transform;
             return clone;

@@ -43,7 +43,7 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
-        private Component AddComponent(Type type)
+        internal Component AddComponent(Type type)
         {
             foreach (RequireComponent required in type.GetCustomAttributes(typeof(RequireComponent), true))
                 if (!components.Exists(required.requiredComponent.IsInstanceOfType))
