@@ -34,8 +34,8 @@ public class LevelTests : TestScene
         Elevator elevator = MakeElevator(door);
         door.SetActive(true);
         var lever = new UnityEvent();
-        lever.AddListener(sounds.PlaySound);
         lever.AddListener(elevator.ActivateElevator);
+        lever.AddListener(sounds.PlaySound);
         Frames(1, 0.25f);
 
         lever.Invoke();

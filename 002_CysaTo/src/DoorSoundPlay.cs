@@ -2,7 +2,7 @@ using UnityEngine;
 
 
 /// <summary>
-/// GoingBack flips as soon as a move starts, so this must run before ActivateElevator.
+/// GoingBack flips as soon as a move starts, so this must run after ActivateElevator.
 /// </summary>
 [RequireComponent(typeof(Elevator))]
 public class DoorSoundPlay : MonoBehaviour
@@ -17,11 +17,11 @@ public class DoorSoundPlay : MonoBehaviour
 
     public void PlaySound(){
         
-        // GoingBack false means the door is about to set off toward its final position, so that
-        // plays the open sound.
+        // GoingBack false means the door was just sent toward its initial position, so that plays
+        // the close sound.
         if(!door.GoingBack)
-            openSound.PlaySoundFromObject();
-        else
             closeSound.PlaySoundFromObject();
+        else
+            openSound.PlaySoundFromObject();
     }
 }
