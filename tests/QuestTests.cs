@@ -155,6 +155,19 @@ public class QuestTests : TestScene
     }
 
     [Fact]
+    public void AnObjectiveReportedPastItsTargetCountsOnceInItsStage()
+    {
+        var both = new Quest();
+        both.QuestStages.Add(new QuestStage { QuestObjectives = { a, b } });
+        journal.StartQuest(both);
+
+        targetA.UpdateJournal(journal);
+        targetA.UpdateJournal(journal);
+
+        Assert.Same(journal.InProgressQuestStatus, journal.GetQuest(both.Id).Status);
+    }
+
+    [Fact]
     public void OneReportAdvancesEveryActiveQuestThatHoldsTheObjective()
     {
         Quest other = Quest(b);
@@ -169,6 +182,24 @@ public class QuestTests : TestScene
     }
 
     [Fact]
+    public void AnObjectiveStaysHeldWhileAnotherActiveQuestNeedsIt()
+    {
+        giver.GiveQuest(journal);
+        targetA.UpdateJournal(journal);
+        targetB.UpdateJournal(journal);
+        Quest later = Quest(b), cancelled = Quest(b);
+        journal.StartQuest(later);
+        journal.StartQuest(cancelled);
+
+        journal.CancelQuest(cancelled);
+        Assert.True(targetB.InteractionComponent.enabled);
+
+        targetB.UpdateJournal(journal);
+        Assert.Same(journal.CompletedQuestStatus, Tracked.Status);
+        Assert.True(targetB.InteractionComponent.enabled);
+    }
+
+    [Fact]
     public void DisablingTheJournalReleasesItsObjectivesUntilEnabled()
     {
         giver.GiveQuest(journal);
@@ -178,6 +209,18 @@ public class QuestTests : TestScene
 
         journal.enabled = true;
         Assert.True(targetA.InteractionComponent.enabled);
+    }
+
+    [Fact]
+    public void TargetsEnabledAfterTheQuestStartedFollowItsObjective()
+    {
+        giver.GiveQuest(journal);
+        Assert.True(Target(a).InteractionComponent.enabled);
+
+        targetA.gameObject.SetActive(false);
+        targetA.gameObject.SetActive(true);
+        targetA.UpdateJournal(journal);
+        Assert.False(targetA.InteractionComponent.enabled);
     }
 
     [Fact]

@@ -125,9 +125,7 @@ namespace CysaTo.QuestModule
                 knownQuests[quest.Id].OnQuestCompleted += OnQuestCompleted;
                 activeQuests.Add(knownQuests[quest.Id]);
 
-                // Subscription is repeated via ActivateQuest below; a repeated holder add still
-                // re-notifies listeners.
-                knownQuests[quest.Id].SuscribeToQuestObjectives(this);
+                // ActivateQuest below subscribes to the objectives, once.
                 onQuestStarted.Invoke(knownQuests[quest.Id]);
                 ActivateQuest(knownQuests[quest.Id]);
                 return;
@@ -140,7 +138,6 @@ namespace CysaTo.QuestModule
                 // Resets to the first stage before subscribing so the objectives of stage 0 get
                 // registered.
                 knownQuests[quest.Id].UpdateQuestStage(0);
-                knownQuests[quest.Id].SuscribeToQuestObjectives(this);
 
                 onQuestStarted.Invoke(knownQuests[quest.Id]);
                 ActivateQuest(knownQuests[quest.Id]);
@@ -170,12 +167,13 @@ namespace CysaTo.QuestModule
                 {
                     knownQuests[quest.Id].Status = canceledQuestStatus;
                     activeQuests.Remove(knownQuests[quest.Id]);
-                    // Unsubscribing drops this journal as a holder; targets turn off once no other
-                    // journal needs the objective.
+                    // Unsubscribing drops this journal as a holder; the other active quests hold
+                    // theirs again, so targets turn off once nothing needs the objective.
                     knownQuests[quest.Id].UnsuscribeFromQuestObjectives(this);
 
                     onQuestCancelled.Invoke(knownQuests[quest.Id]);
                     DeactivateQuest(knownQuests[quest.Id]);
+                    ActivateQuestObjectives();
                     return true;
                 }
             }
@@ -189,13 +187,14 @@ namespace CysaTo.QuestModule
 
         /// <summary>
         /// Removes the quest from the active list, sets the completed status and releases its
-        /// objectives before raising the event.
+        /// objectives, but those of the other active quests, before raising the event.
         /// </summary>
         private void OnQuestCompleted(TrackedQuest completedQuest)
         {
             activeQuests.Remove(knownQuests[completedQuest.Quest.Id]);
             knownQuests[completedQuest.Quest.Id].Status = completedQuestStatus;
             completedQuest.UnsuscribeFromQuestObjectives(this);
+            ActivateQuestObjectives();
 
             OnQuestCompletedEvent.Invoke(completedQuest);
         }
@@ -214,15 +213,15 @@ namespace CysaTo.QuestModule
                     QuestStage stage = quest.CurrentQuestStage;
                     quest.IncreaseQuestObjective(objective);
                     onObjectiveIncreased.Invoke(quest, objective);
-                    // On a new stage the finished stage's objectives are released and the new
-                    // ones held.
+                    // On a new stage the finished stage's objectives are released and those of
+                    // the active quests held.
                     if (quest.CurrentQuestStage != stage)
                     {
                         foreach (var stageObjective in stage.QuestObjectives)
                         {
                             stageObjective.RemoveQuestHolder(this);
                         }
-                        quest.SuscribeToQuestObjectives(this);
+                        ActivateQuestObjectives();
                     }
                 }
             }

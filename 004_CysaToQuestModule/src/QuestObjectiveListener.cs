@@ -4,7 +4,7 @@ using UnityEngine;
 namespace CysaTo.QuestModule
 {
     /// <summary>
-    /// Couples a scene object to one objective asset: it registers itself on Awake and unregisters
+    /// Couples a scene object to one objective asset: it registers itself on OnEnable and unregisters
     /// on OnDisable.
     /// </summary>
     public abstract class QuestObjectiveListener : MonoBehaviour
@@ -17,10 +17,9 @@ namespace CysaTo.QuestModule
             set { questObjective = value; }
         }
 
-        private void Awake()
+        private void OnEnable()
         {
-            // Only listeners already subscribed are switched when a journal activates the
-            // objective.
+            // Subscribing again on each enable, so a re-enabled listener follows the objective.
             questObjective.Subscribe(this);
 
 

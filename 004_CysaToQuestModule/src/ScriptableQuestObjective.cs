@@ -60,8 +60,7 @@ namespace CysaTo.QuestModule
         }
 
         /// <summary>
-        /// A listener subscribing after activation is not told about it; it learns state only at
-        /// the next activate or deactivate call.
+        /// A listener subscribing while the objective is active is activated at once.
         /// </summary>
         public void Subscribe(QuestObjectiveListener listener)
         {
@@ -70,7 +69,10 @@ namespace CysaTo.QuestModule
             {
                 listeners.Add(listener);
             }
-            
+            if (isActive)
+            {
+                listener.ActivateQuest();
+            }
         }
 
         public void UnSubscribe(QuestObjectiveListener listener)

@@ -61,9 +61,8 @@ namespace CysaTo.QuestModule
             accomplishedObjectivesAmount++;
             // The change callback is optional; nothing in the quest module attaches one.
             onTrackedQuestObjectiveChanged?.Invoke();
-            // Fires completion on every increase at or past the target, e.g. at 3 and again at 4
-            // when the target is 3.
-            if (accomplishedObjectivesAmount >= questObjective.ObjectivesAmount)
+            // Fires completion once, on the increase that reaches the target.
+            if (accomplishedObjectivesAmount == questObjective.ObjectivesAmount)
             {
                 HGDebug.Log($"Updatet objective {questObjective.Description}, new amount: {accomplishedObjectivesAmount}",debugging);
                 onTrackedQuestObjectiveCompleted();
