@@ -134,7 +134,7 @@ public class LevelTests : TestScene
     {
         gameObject.transform.rotation = Quaternion.Euler(0, 0, 90);
         gameObject.AddComponent<BoxCollider2D>();
-        gameObject.AddComponent<MeshRenderer>().materials = new[] { new Material(), active };
+        gameObject.AddComponent<MeshRenderer>().sharedMaterials = new[] { new Material(), active };
         return gameObject.AddComponent<SwitchingPlatform>().SetField("hideDeep", 2f).SetField("deactivateOnStart", deactivateOnStart)
             .SetField("activePlatform", active).SetField("deactivePlatform", inactive);
     }
@@ -151,12 +151,12 @@ public class LevelTests : TestScene
 
         toggle.TogglePlatform();
         Near(new Vector3(-2, 0, 0), shown.transform.position);
-        Assert.Same(inactive, shown.GetComponent<MeshRenderer>().materials[1]);
+        Assert.Same(inactive, shown.GetComponent<MeshRenderer>().sharedMaterials[1]);
         Assert.False(shown.GetComponent<BoxCollider2D>().enabled);
 
         toggle.TogglePlatform();
         Near(Vector3.zero, shown.transform.position);
-        Assert.Same(active, shown.GetComponent<MeshRenderer>().materials[1]);
+        Assert.Same(active, shown.GetComponent<MeshRenderer>().sharedMaterials[1]);
         Assert.True(platform.Activated && shown.GetComponent<BoxCollider2D>().enabled);
     }
 

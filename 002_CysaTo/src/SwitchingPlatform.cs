@@ -54,11 +54,11 @@ public class SwitchingPlatform : MonoBehaviour
 
     void SeteMaterial(Material m)
     {
-        Material[] materials = meshRenderer.materials;
+        Material[] materials = meshRenderer.sharedMaterials;
         // Needs at least two materials on the renderer; index 1 holds the state colour.
         materials[1]=m;
         // Reassigning the array is required; editing the returned copy does not affect the
         // renderer.
-        meshRenderer.materials=materials;
+        meshRenderer.sharedMaterials=materials;
     }
 }

@@ -52,7 +52,7 @@ namespace UnityEngine
         [SerializeField] private Material[] materialSlots = new Material[0];
 
         /// <summary>Gives a copy; a change counts once the array is assigned back.</summary>
-        public Material[] materials
+        public Material[] sharedMaterials
         {
             get => (Material[])materialSlots.Clone();
             set => materialSlots = (Material[])value.Clone();
