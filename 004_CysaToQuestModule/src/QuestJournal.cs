@@ -186,8 +186,8 @@ namespace CysaTo.QuestModule
         }
 
         /// <summary>
-        /// Removes the quest from the active list, sets the completed status and releases its
-        /// objectives, but those of the other active quests, before raising the event.
+        /// Removes the quest from the active list, sets the completed status, releases its
+        /// objectives and holds again those of the other active quests before raising the event.
         /// </summary>
         private void OnQuestCompleted(TrackedQuest completedQuest)
         {

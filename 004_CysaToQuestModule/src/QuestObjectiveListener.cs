@@ -4,8 +4,8 @@ using UnityEngine;
 namespace CysaTo.QuestModule
 {
     /// <summary>
-    /// Couples a scene object to one objective asset: it registers itself on OnEnable and unregisters
-    /// on OnDisable.
+    /// Couples a scene object to one objective asset: it registers itself on OnEnable and
+    /// unregisters on OnDisable.
     /// </summary>
     public abstract class QuestObjectiveListener : MonoBehaviour
     {
