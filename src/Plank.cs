@@ -10,7 +10,7 @@ public class Plank : MonoBehaviour
     [SerializeField] float reachTime;
     [SerializeField] Quaternion finalRotation;
 
-    Quaternion currentRotation;
+    Quaternion initialRotation;
     float time = 0;
     bool isAvailable;
 
@@ -19,7 +19,7 @@ public class Plank : MonoBehaviour
     {
         isAvailable = true;
         // Always rotates from the rotation at Start, not from wherever the plank is now.
-        currentRotation = transform.rotation;
+        initialRotation = transform.rotation;
     }
 
     /// <summary>
@@ -29,7 +29,7 @@ public class Plank : MonoBehaviour
     {
         // isAvailable is never set back to true, so only the first activation rotates the plank.
         if (isAvailable) {
-            StartCoroutine(RotatePlankCoroutine(currentRotation, finalRotation));
+            StartCoroutine(RotatePlankCoroutine(initialRotation, finalRotation));
         }
     }
 

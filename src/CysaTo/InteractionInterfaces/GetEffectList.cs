@@ -21,9 +21,8 @@ namespace CysaTo.InteractionInterfaces
                 MonoEffectListProperty effectListProperty = go.GetComponent<MonoEffectListProperty>();
                 if(effectListProperty != null)
                 {
-                    EffectList list = effectListProperty.Property;
                     // Throws if the receiver is not assigned.
-                    effectReceiver.ReceiveEffects(list);
+                    effectReceiver.ReceiveEffects(effectListProperty.Property);
                 }
             }
         }
